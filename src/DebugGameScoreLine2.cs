@@ -1,0 +1,63 @@
+using UnityEngine;
+
+[RequireComponent(typeof(GUIText))]
+public class DebugGameScoreLine2 : MonoBehaviour {
+	
+	private ScoreManager scoreMgr;
+	
+	// Use this for initialization
+	void Start () {
+		Messenger.AddListener(GameEvents.Score_Updated, UpdateScore);
+	}
+
+	void Awake()
+	{
+		scoreMgr = ScoreManager.Instance;;
+		if (scoreMgr == null)
+		{
+			Debug.LogError("ScoreManager:Not Found");
+			
+		}		 
+	}
+	
+	// Update is called once per frame
+	void Update () {
+	
+	}
+
+	void OnDestroy() {
+		Messenger.RemoveListener(GameEvents.Score_Updated, UpdateScore);	
+	}
+	
+	void UpdateScore()
+	{
+		// Shows only the bonus part of each frame: both strike bonus balls summed, or the spare
+		// bonus.
+		string[] assetUp = new string[10];
+		for (int i = 0; i < 10; ++i) 
+		{
+			if (scoreMgr.frameScores[i] == null)
+			{
+				assetUp[i] = "_";
+			}
+			else
+			{
+				FrameScore FScore = scoreMgr.frameScores[i];
+				if (FScore.IsStrike)
+				{
+					assetUp[i] = string.Format("{0}", FScore.StrikeScore1+FScore.StrikeScore2);
+				}
+				else if (FScore.IsSpare)
+				{
+					assetUp[i] = string.Format("{0}", FScore.SpareScore);
+				}
+				else
+				{
+					// Open frames have no bonus and show an underscore.
+					assetUp[i] = "_";
+				}
+			}
+		}
+		(guiText as GUIText).text = string.Format(":{0}:{1}:{2}:{3}:{4}:{5}:{6}:{7}:{8}:{9}",assetUp[0],assetUp[1],assetUp[2],assetUp[3],assetUp[4],assetUp[5],assetUp[6],assetUp[7],assetUp[8],assetUp[9]);
+	}
+}
