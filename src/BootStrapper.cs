@@ -25,7 +25,7 @@ public class BootStrapper : MonoBehaviour {
             DontDestroyOnLoad(temp);
 		}
 		// The ad object is created only in the lite build.
-		if (BuildSettings.Version == ProductVersion.lite) {
+		if (BuildSettings.Version == ProductVersion.Lite) {
 			if (GameObject.Find(Mobclix.name) == null) {
 				GameObject temp = Instantiate(Mobclix) as GameObject;
 	            temp.name = Mobclix.name;

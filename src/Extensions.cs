@@ -8,7 +8,7 @@ public static class Extensions
     /// Joins the items with the delimiter, for example {1,2,3} with "," gives "1,2,3"; an empty
     /// array gives an empty string and null gives null.
     /// </summary>
-    public static string ToString<T>(T[] array, string delimiter)
+    public static string ToString<T>(this T[] array, string delimiter)
     {
         if (array != null)
         {
@@ -30,7 +30,7 @@ public static class Extensions
         return null;
     }
 
-    public static string ToString<T>(List<T> list, string delimiter)
+    public static string ToString<T>(this List<T> list, string delimiter)
     {
         if (list != null)
         {

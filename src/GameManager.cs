@@ -45,7 +45,7 @@ public class GameManager : MonoBehaviour {
 		{
            StartNewGame();
 		}
-       if (BuildSettings.Version == ProductVersion.lite)
+       if (BuildSettings.Version == ProductVersion.Lite)
         {
             Messenger.Broadcast(GameEvents.AD_ShowAd);
         }    

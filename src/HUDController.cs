@@ -48,7 +48,7 @@ public class HUDController : MonoBehaviour
 	
 		
 		// adjust transition in the ball panel based on iOS or Android devices
-		if( BuildSettings.Version == Version.Android )
+		if( Application.platform == RuntimePlatform.Android )
 		{
 			AnimParams p = ballPanel.GetTransition(0).animParams[0];
 			// Subtracting -2 raises y by 2, so a y of 3 becomes 5.

@@ -1,0 +1,94 @@
+// Stand-ins for the EZ GUI kit's PunchScale, PunchPosition, PunchRotation, Shake and Crash: move
+// the subject's local scale, position or local Euler angles about where they start, and return
+// them there at the end.
+using System;
+using UnityEngine;
+
+/// <summary>Goes out by amount and back, along a half sine.</summary>
+public abstract class EZPunchAnimation : EZShakeAnimation
+{
+    protected override float Offset(float t)
+    {
+        return Mathf.Sin(Mathf.PI * t);
+    }
+
+    protected static T Punch<T>(T anim, Property property, GameObject sub, Vector3 amount, float duration, float delay,
+                                EZAnimation.CompletionDelegate startDel, EZAnimation.CompletionDelegate endDel) where T : EZPunchAnimation
+    {
+        anim.amount = amount;
+        anim.Run(sub, property, null, duration, delay, startDel, endDel);
+        return anim;
+    }
+}
+
+/// <summary>Punches transform.localScale.</summary>
+public class PunchScale : EZPunchAnimation
+{
+    public static PunchScale Do(GameObject sub, Vector3 amount, float duration, float delay,
+                                EZAnimation.CompletionDelegate startDel, EZAnimation.CompletionDelegate endDel)
+    {
+        return Punch(new PunchScale(), Property.Scale, sub, amount, duration, delay, startDel, endDel);
+    }
+}
+
+/// <summary>Punches transform.position.</summary>
+public class PunchPosition : EZPunchAnimation
+{
+    public static PunchPosition Do(GameObject sub, Vector3 amount, float duration, float delay,
+                                   EZAnimation.CompletionDelegate startDel, EZAnimation.CompletionDelegate endDel)
+    {
+        return Punch(new PunchPosition(), Property.Position, sub, amount, duration, delay, startDel, endDel);
+    }
+}
+
+/// <summary>Punches transform.localEulerAngles.</summary>
+public class PunchRotation : EZPunchAnimation
+{
+    public static PunchRotation Do(GameObject sub, Vector3 amount, float duration, float delay,
+                                   EZAnimation.CompletionDelegate startDel, EZAnimation.CompletionDelegate endDel)
+    {
+        return Punch(new PunchRotation(), Property.Rotation, sub, amount, duration, delay, startDel, endDel);
+    }
+}
+
+/// <summary>Swings transform.position by up to amount, rate full times over the duration.</summary>
+public class Shake : EZShakeAnimation
+{
+    float rate;
+
+    public static Shake Do(GameObject sub, Vector3 amount, float rate, float duration, float delay,
+                           EZAnimation.CompletionDelegate startDel, EZAnimation.CompletionDelegate endDel)
+    {
+        Shake anim = new Shake();
+        anim.amount = amount;
+        anim.rate = rate;
+        anim.Run(sub, Property.Position, null, duration, delay, startDel, endDel);
+        return anim;
+    }
+
+    protected override float Offset(float t)
+    {
+        return Mathf.Sin(2f * Mathf.PI * rate * t);
+    }
+}
+
+/// <summary>Jolts transform.position by up to amount, dying away over the duration.</summary>
+public class Crash : EZShakeAnimation
+{
+    /// <summary>Swings over the duration.</summary>
+    const float Swings = 4f;
+
+    public static Crash Do(GameObject sub, Vector3 amount, float duration, float delay,
+                           EZAnimation.CompletionDelegate startDel, EZAnimation.CompletionDelegate endDel)
+    {
+        Crash anim = new Crash();
+        anim.amount = amount;
+        anim.Run(sub, Property.Position, null, duration, delay, startDel, endDel);
+        return anim;
+    }
+
+    protected override float Offset(float t)
+    {
+        return Mathf.Sin(2f * Mathf.PI * Swings * t) * (1f - t);
+    }
+}

@@ -1,0 +1,68 @@
+// Stand-ins for the EZ GUI kit's AnimatePosition, AnimateScale and AnimateRotation: take the
+// subject's position, local scale or local Euler angles to a value over a duration.
+using System;
+using UnityEngine;
+
+/// <summary>Moves transform.position.</summary>
+public class AnimatePosition : EZTweenAnimation
+{
+    EZAnimation.ANIM_MODE mode;
+    Vector3 vec;
+
+    public static AnimatePosition Do(GameObject sub, EZAnimation.ANIM_MODE mode, Vector3 dest, EZAnimation.Interpolator interp,
+                                     float duration, float delay, EZAnimation.CompletionDelegate startDel, EZAnimation.CompletionDelegate endDel)
+    {
+        AnimatePosition anim = new AnimatePosition();
+        anim.mode = mode;
+        anim.vec = dest;
+        anim.Run(sub, Property.Position, interp, duration, delay, startDel, endDel);
+        return anim;
+    }
+
+    protected override void OnBegin()
+    {
+        from = Read();
+        to = mode == EZAnimation.ANIM_MODE.To ? vec : from + vec;
+    }
+}
+
+/// <summary>Scales transform.localScale from an explicit start to an explicit end; the mode does not change that.</summary>
+public class AnimateScale : EZTweenAnimation
+{
+    public static AnimateScale Do(GameObject sub, EZAnimation.ANIM_MODE mode, Vector3 start, Vector3 dest, EZAnimation.Interpolator interp,
+                                  float duration, float delay, EZAnimation.CompletionDelegate startDel, EZAnimation.CompletionDelegate endDel)
+    {
+        AnimateScale anim = new AnimateScale();
+        anim.from = start;
+        anim.to = dest;
+        anim.Run(sub, Property.Scale, interp, duration, delay, startDel, endDel);
+        return anim;
+    }
+
+    protected override void OnBegin()
+    {
+    }
+}
+
+/// <summary>Turns transform.localEulerAngles.</summary>
+public class AnimateRotation : EZTweenAnimation
+{
+    EZAnimation.ANIM_MODE mode;
+    Vector3 vec;
+
+    public static AnimateRotation Do(GameObject sub, EZAnimation.ANIM_MODE mode, Vector3 amount, EZAnimation.Interpolator interp,
+                                     float duration, float delay, EZAnimation.CompletionDelegate startDel, EZAnimation.CompletionDelegate endDel)
+    {
+        AnimateRotation anim = new AnimateRotation();
+        anim.mode = mode;
+        anim.vec = amount;
+        anim.Run(sub, Property.Rotation, interp, duration, delay, startDel, endDel);
+        return anim;
+    }
+
+    protected override void OnBegin()
+    {
+        from = Read();
+        to = mode == EZAnimation.ANIM_MODE.To ? vec : from + vec;
+    }
+}
