@@ -30,13 +30,16 @@ public class EZAnimationRunner : MonoBehaviour
         animations.Add(anim);
     }
 
-    /// <summary>Steps a snapshot, so animations started by completion delegates wait for the next frame.</summary>
+    /// <summary>
+    /// Steps a snapshot, so animations started by completion delegates wait for the next frame.
+    /// Animations of another object (copied here by Instantiate) are dropped.
+    /// </summary>
     void Update()
     {
         float dt = Time.deltaTime;
         foreach (EZAnimation anim in animations.ToArray())
         {
-            if (anim.Step(dt))
+            if (anim.GetSubject() != (object)gameObject || anim.Step(dt))
             {
                 animations.Remove(anim);
             }

@@ -51,7 +51,10 @@ public class PunchRotation : EZPunchAnimation
     }
 }
 
-/// <summary>Swings transform.position by up to amount, rate full times over the duration.</summary>
+/// <summary>
+/// Swings transform.position rate times over the duration, each swing out by up to amount and
+/// back, alternating sides (half sine waves, so a shake still shows at a frame time of half a swing).
+/// </summary>
 public class Shake : EZShakeAnimation
 {
     float rate;
@@ -68,7 +71,7 @@ public class Shake : EZShakeAnimation
 
     protected override float Offset(float t)
     {
-        return Mathf.Sin(2f * Mathf.PI * rate * t);
+        return Mathf.Sin(Mathf.PI * rate * t);
     }
 }
 

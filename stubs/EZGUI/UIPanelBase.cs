@@ -19,7 +19,7 @@ public class UIPanelBase : MonoBehaviour
 
     bool showing;
     EZTransition running;
-    bool startedThisFrame;
+    int startFrame;
     TransitionCompleteDelegate tempDelegates;
 
     /// <summary>True after BringIn, false after Dismiss.</summary>
@@ -77,21 +77,16 @@ public class UIPanelBase : MonoBehaviour
     void StartTransition(int index)
     {
         running = GetTransition(index);
-        startedThisFrame = true;
+        startFrame = Time.frameCount;
     }
 
-    /// <summary>Protected so the engine finds it on subclasses too.</summary>
-    protected void Update()
+    /// <summary>Completes a transition started in an earlier frame.</summary>
+    void Update()
     {
-        if (running != null && !startedThisFrame)
+        if (running != null && Time.frameCount > startFrame)
         {
             CompleteTransition();
         }
-    }
-
-    protected void LateUpdate()
-    {
-        startedThisFrame = false;
     }
 
     /// <summary>Ends the running transition and calls, then clears, the temp delegates.</summary>
