@@ -72,7 +72,7 @@ public class ScoreScreenManager : MonoBehaviour {
         
         // For the last game, scores[0] is the total and scores[1] onward fill Round01 onward. High
         // scores have no total, so Round i shows scores[i-1]. With 5 entries, Round01 to Round04
-        // show scores[1..4] for the last game and scores[0..3] for high scores.
+        // show scores[1..4] for the last game and Round01 to Round05 scores[0..4] for high scores.
         int colOffset = 0;
         // Change the top row text
         
@@ -84,7 +84,7 @@ public class ScoreScreenManager : MonoBehaviour {
             colOffset = 1;
           }
         
-        for (int i = 1; i < scores.Count; i++) { 
+        for (int i = 1; i < scores.Count + colOffset; i++) { 
             
             int val = scores[i-colOffset];
 
