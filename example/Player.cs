@@ -128,6 +128,12 @@ public static class Player
 		Step();
 	}
 
+	/// <summary>Whether HUDController has moved the end-of-game screen in.</summary>
+	public static bool EndScreenShown()
+	{
+		return GameObject.Find("EndOfGameScreen").transform.localPosition.x == -15f;
+	}
+
 	public static string Text(string path)
 	{
 		return GameObject.Find(path).GetComponent<SpriteText>().Text;

@@ -34,14 +34,13 @@ public static class Program
 
 	static void EndOfGame()
 	{
-		GameObject endScreen = GameObject.Find("EndOfGameScreen");
 		UIPanelBase dialog = GameObject.Find("UnlockedDialog").GetComponent<UIPanelBase>();
 		bool shown = false;
 		Player.StepUntil(() =>
 		{
 			if (dialog.IsShowing && !shown) Console.WriteLine(string.Format("Unlocked {0}: {1}", Player.Text("UnlockItemTypeText"), Player.Text("UnlockItemText")));
 			shown = dialog.IsShowing;
-			return endScreen.transform.localPosition.x == -15f;
+			return Player.EndScreenShown();
 		});
 		GameObject.Find("RunningTotal").SendMessage("SetPoints");
 		Console.WriteLine(string.Format("Game over: {0} points. Running total {1} points, {2} games played.",

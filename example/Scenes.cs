@@ -23,7 +23,6 @@ public static class Scenes
 	{
 		EngineHost.Reset();
 		Messenger.Cleanup();
-		UIPanelManager.Reset();
 		MobclixAndroid.Reset();
 		FlurryAgent.Reset();
 		GATrackerFacade.Reset();
@@ -95,6 +94,24 @@ public static class Scenes
 		c.ballListItemDeluxe = ListItem("BallItemDeluxe");
 	}
 
+	/// <summary>A scores panel: the high scores, or the last game on the end-of-game screen.</summary>
+	public static void ScoresPanel(string name, bool endOfGame)
+	{
+		UIPanel scores = Panel(name, null);
+		ScoreScreenManager manager = scores.gameObject.AddComponent<ScoreScreenManager>();
+		manager.ScorePanel = scores;
+		manager.IsEndGameScreen = endOfGame;
+		Add<UIButton>("Back", scores.transform);
+		Add<UIButton>("Quit", scores.transform);
+		Transform top = Obj("Top", Obj("Screen", scores.transform).transform).transform;
+		Add<SpriteText>("ScoreText", top);
+		Transform rounds = Obj("Rounds", top).transform;
+		for (int i = 1; i <= 10; i++)
+		{
+			Add<SpriteText>("RoundNumber", Obj(string.Format("Round{0:00}", i), rounds).transform);
+		}
+	}
+
 	static void Menu()
 	{
 		BootStrapper boot = Add<BootStrapper>("BootStrapper", null);
@@ -127,17 +144,7 @@ public static class Scenes
 		help.gameObject.AddComponent<HelpSceneController>().helpPanel = help;
 		Obj("MorePanel", null, typeof(UIPanel), typeof(MorePanelManager));
 
-		UIPanel scores = Panel("ScoresPanel", null);
-		scores.gameObject.AddComponent<ScoreScreenManager>().ScorePanel = scores;
-		Add<UIButton>("Back", scores.transform);
-		Add<UIButton>("Quit", scores.transform);
-		Transform top = Obj("Top", Obj("Screen", scores.transform).transform).transform;
-		Add<SpriteText>("ScoreText", top);
-		Transform rounds = Obj("Rounds", top).transform;
-		for (int i = 1; i <= 10; i++)
-		{
-			Add<SpriteText>("RoundNumber", Obj(string.Format("Round{0:00}", i), rounds).transform);
-		}
+		ScoresPanel("ScoresPanel", false);
 
 		UIPanel alleySelect = Panel("AlleySelectPanel", null);
 		AlleyListController alleys = alleySelect.gameObject.AddComponent<AlleyListController>();

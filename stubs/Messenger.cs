@@ -61,12 +61,6 @@ public static class Messenger
         }
     }
 
-    /// <summary>Same as Cleanup, for tests.</summary>
-    public static void Reset()
-    {
-        Cleanup();
-    }
-
     /// <summary>Lets each Messenger&lt;T&gt; have its table cleared by Cleanup.</summary>
     internal static void RegisterClear(Action clear)
     {

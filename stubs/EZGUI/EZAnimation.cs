@@ -169,11 +169,31 @@ public abstract class EZAnimation
     protected abstract void Apply(float t);
 }
 
-/// <summary>An animation taking a transform value from one vector to another.</summary>
+/// <summary>
+/// An animation taking a transform value from one vector to another: from where it is to vec (To)
+/// or by vec (By).
+/// </summary>
 public abstract class EZTweenAnimation : EZAnimation
 {
     protected Vector3 from;
     protected Vector3 to;
+    ANIM_MODE mode;
+    Vector3 vec;
+
+    protected static T Tween<T>(T anim, Property property, GameObject sub, ANIM_MODE mode, Vector3 vec, Interpolator interp,
+                                float duration, float delay, CompletionDelegate startDel, CompletionDelegate endDel) where T : EZTweenAnimation
+    {
+        anim.mode = mode;
+        anim.vec = vec;
+        anim.Run(sub, property, interp, duration, delay, startDel, endDel);
+        return anim;
+    }
+
+    protected override void OnBegin()
+    {
+        from = Read();
+        to = mode == ANIM_MODE.To ? vec : from + vec;
+    }
 
     protected override void Apply(float t)
     {
@@ -193,6 +213,14 @@ public abstract class EZShakeAnimation : EZAnimation
 {
     protected Vector3 start;
     protected Vector3 amount;
+
+    protected static T Swing<T>(T anim, Property property, GameObject sub, Vector3 amount, float duration, float delay,
+                                CompletionDelegate startDel, CompletionDelegate endDel) where T : EZShakeAnimation
+    {
+        anim.amount = amount;
+        anim.Run(sub, property, null, duration, delay, startDel, endDel);
+        return anim;
+    }
 
     protected override void OnBegin()
     {

@@ -11,14 +11,6 @@ public abstract class EZPunchAnimation : EZShakeAnimation
     {
         return Mathf.Sin(Mathf.PI * t);
     }
-
-    protected static T Punch<T>(T anim, Property property, GameObject sub, Vector3 amount, float duration, float delay,
-                                EZAnimation.CompletionDelegate startDel, EZAnimation.CompletionDelegate endDel) where T : EZPunchAnimation
-    {
-        anim.amount = amount;
-        anim.Run(sub, property, null, duration, delay, startDel, endDel);
-        return anim;
-    }
 }
 
 /// <summary>Punches transform.localScale.</summary>
@@ -27,7 +19,7 @@ public class PunchScale : EZPunchAnimation
     public static PunchScale Do(GameObject sub, Vector3 amount, float duration, float delay,
                                 EZAnimation.CompletionDelegate startDel, EZAnimation.CompletionDelegate endDel)
     {
-        return Punch(new PunchScale(), Property.Scale, sub, amount, duration, delay, startDel, endDel);
+        return Swing(new PunchScale(), Property.Scale, sub, amount, duration, delay, startDel, endDel);
     }
 }
 
@@ -37,7 +29,7 @@ public class PunchPosition : EZPunchAnimation
     public static PunchPosition Do(GameObject sub, Vector3 amount, float duration, float delay,
                                    EZAnimation.CompletionDelegate startDel, EZAnimation.CompletionDelegate endDel)
     {
-        return Punch(new PunchPosition(), Property.Position, sub, amount, duration, delay, startDel, endDel);
+        return Swing(new PunchPosition(), Property.Position, sub, amount, duration, delay, startDel, endDel);
     }
 }
 
@@ -47,7 +39,7 @@ public class PunchRotation : EZPunchAnimation
     public static PunchRotation Do(GameObject sub, Vector3 amount, float duration, float delay,
                                    EZAnimation.CompletionDelegate startDel, EZAnimation.CompletionDelegate endDel)
     {
-        return Punch(new PunchRotation(), Property.Rotation, sub, amount, duration, delay, startDel, endDel);
+        return Swing(new PunchRotation(), Property.Rotation, sub, amount, duration, delay, startDel, endDel);
     }
 }
 
@@ -62,11 +54,7 @@ public class Shake : EZShakeAnimation
     public static Shake Do(GameObject sub, Vector3 amount, float rate, float duration, float delay,
                            EZAnimation.CompletionDelegate startDel, EZAnimation.CompletionDelegate endDel)
     {
-        Shake anim = new Shake();
-        anim.amount = amount;
-        anim.rate = rate;
-        anim.Run(sub, Property.Position, null, duration, delay, startDel, endDel);
-        return anim;
+        return Swing(new Shake { rate = rate }, Property.Position, sub, amount, duration, delay, startDel, endDel);
     }
 
     protected override float Offset(float t)
@@ -84,10 +72,7 @@ public class Crash : EZShakeAnimation
     public static Crash Do(GameObject sub, Vector3 amount, float duration, float delay,
                            EZAnimation.CompletionDelegate startDel, EZAnimation.CompletionDelegate endDel)
     {
-        Crash anim = new Crash();
-        anim.amount = amount;
-        anim.Run(sub, Property.Position, null, duration, delay, startDel, endDel);
-        return anim;
+        return Swing(new Crash(), Property.Position, sub, amount, duration, delay, startDel, endDel);
     }
 
     protected override float Offset(float t)

@@ -6,23 +6,10 @@ using UnityEngine;
 /// <summary>Moves transform.position.</summary>
 public class AnimatePosition : EZTweenAnimation
 {
-    EZAnimation.ANIM_MODE mode;
-    Vector3 vec;
-
     public static AnimatePosition Do(GameObject sub, EZAnimation.ANIM_MODE mode, Vector3 dest, EZAnimation.Interpolator interp,
                                      float duration, float delay, EZAnimation.CompletionDelegate startDel, EZAnimation.CompletionDelegate endDel)
     {
-        AnimatePosition anim = new AnimatePosition();
-        anim.mode = mode;
-        anim.vec = dest;
-        anim.Run(sub, Property.Position, interp, duration, delay, startDel, endDel);
-        return anim;
-    }
-
-    protected override void OnBegin()
-    {
-        from = Read();
-        to = mode == EZAnimation.ANIM_MODE.To ? vec : from + vec;
+        return Tween(new AnimatePosition(), Property.Position, sub, mode, dest, interp, duration, delay, startDel, endDel);
     }
 }
 
@@ -47,22 +34,9 @@ public class AnimateScale : EZTweenAnimation
 /// <summary>Turns transform.localEulerAngles.</summary>
 public class AnimateRotation : EZTweenAnimation
 {
-    EZAnimation.ANIM_MODE mode;
-    Vector3 vec;
-
     public static AnimateRotation Do(GameObject sub, EZAnimation.ANIM_MODE mode, Vector3 amount, EZAnimation.Interpolator interp,
                                      float duration, float delay, EZAnimation.CompletionDelegate startDel, EZAnimation.CompletionDelegate endDel)
     {
-        AnimateRotation anim = new AnimateRotation();
-        anim.mode = mode;
-        anim.vec = amount;
-        anim.Run(sub, Property.Rotation, interp, duration, delay, startDel, endDel);
-        return anim;
-    }
-
-    protected override void OnBegin()
-    {
-        from = Read();
-        to = mode == EZAnimation.ANIM_MODE.To ? vec : from + vec;
+        return Tween(new AnimateRotation(), Property.Rotation, sub, mode, amount, interp, duration, delay, startDel, endDel);
     }
 }

@@ -41,16 +41,7 @@ public class UIPanelManager : MonoBehaviour
 
     public void BringIn(UIPanelBase panel)
     {
-        if (panel == null)
-        {
-            return;
-        }
-        if (current != null && current != panel)
-        {
-            current.Dismiss();
-        }
-        current = panel;
-        panel.BringIn();
+        Swap(panel, false);
     }
 
     public void BringIn(string panelName)
@@ -60,21 +51,27 @@ public class UIPanelManager : MonoBehaviour
 
     public void BringInImmediate(UIPanelBase panel)
     {
+        Swap(panel, true);
+    }
+
+    public void BringInImmediate(string panelName)
+    {
+        BringInImmediate(FindPanel(panelName));
+    }
+
+    /// <summary>Dismisses the current panel and brings in panel, which becomes current.</summary>
+    void Swap(UIPanelBase panel, bool immediate)
+    {
         if (panel == null)
         {
             return;
         }
         if (current != null && current != panel)
         {
-            current.DismissImmediate();
+            if (immediate) current.DismissImmediate(); else current.Dismiss();
         }
         current = panel;
-        panel.BringInImmediate();
-    }
-
-    public void BringInImmediate(string panelName)
-    {
-        BringInImmediate(FindPanel(panelName));
+        if (immediate) panel.BringInImmediate(); else panel.BringIn();
     }
 
     /// <summary>Dismisses the current panel; none is current afterwards.</summary>
@@ -94,12 +91,6 @@ public class UIPanelManager : MonoBehaviour
             current.DismissImmediate();
         }
         current = null;
-    }
-
-    /// <summary>Forgets the cached manager, for tests.</summary>
-    public static void Reset()
-    {
-        cached = null;
     }
 
     UIPanelBase FindPanel(string panelName)

@@ -56,11 +56,6 @@ public class AlleyTests : GameTest
 		for (int i = 0; i < 12; i++) Player.Roll(10);
 	}
 
-	static bool EndScreenShown()
-	{
-		return GameObject.Find("EndOfGameScreen").transform.localPosition.x == -15f;
-	}
-
 	[Fact]
 	public void NewGameRacksThePinsPlacesTheBallAndReadiesTheControls()
 	{
@@ -277,7 +272,7 @@ public class AlleyTests : GameTest
 		UIPanelBase dialog = GameObject.Find("UnlockedDialog").GetComponent<UIPanelBase>();
 		Assert.True(dialog.IsShowing);
 		Assert.Equal(("Ball", "Green"), (Player.Text("UnlockItemTypeText"), Player.Text("UnlockItemText")));
-		Assert.True(Player.StepUntil(EndScreenShown));
+		Assert.True(Player.StepUntil(Player.EndScreenShown));
 		Assert.False(dialog.IsShowing);
 		Assert.Equal(new[] { 1, 2 }, unlocked);
 		Assert.Equal(1050, PrefsManager.GetTotalRunningPoints());
@@ -293,10 +288,10 @@ public class AlleyTests : GameTest
 	{
 		Alley();
 		PerfectGame();
-		Player.StepUntil(EndScreenShown);
+		Player.StepUntil(Player.EndScreenShown);
 
 		Player.Tap("HUD", "PlayAgain");
-		Assert.False(EndScreenShown());
+		Assert.False(Player.EndScreenShown());
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal((1, 1), (ScoreManager.Instance.frame, ScoreManager.Instance.roll));
 		Assert.Equal(("0", "", ""), (Player.Text("TotalScoreNumber"), Player.Text("Frame01/Scores/Ball2"), Player.Text("Frame10/Scores/Ball3")));

@@ -41,21 +41,6 @@ public class MenuTests : GameTest
 		Player.Step(2);
 	}
 
-	/// <summary>The end-of-game screen: the scores panel showing the last game.</summary>
-	static void EndOfGameScene()
-	{
-		UIPanel panel = Scenes.Add<UIPanel>("EndScreen", null);
-		ScoreScreenManager scores = panel.gameObject.AddComponent<ScoreScreenManager>();
-		scores.ScorePanel = panel;
-		scores.IsEndGameScreen = true;
-		Scenes.Add<UIButton>("Back", panel.transform);
-		Scenes.Add<UIButton>("Quit", panel.transform);
-		Transform top = Scenes.Obj("Top", Scenes.Obj("Screen", panel.transform).transform).transform;
-		Scenes.Add<SpriteText>("ScoreText", top);
-		Transform rounds = Scenes.Obj("Rounds", top).transform;
-		for (int i = 1; i <= 10; i++) Scenes.Add<SpriteText>("RoundNumber", Scenes.Obj(string.Format("Round{0:00}", i), rounds).transform);
-	}
-
 	// Boot
 
 	[Fact]
@@ -179,7 +164,7 @@ public class MenuTests : GameTest
 		Assert.Equal("High Scores", Player.Text("ScoreText"));
 		Assert.Equal(new[] { "250", "120", "90", "", "", "", "", "", "", "" }, Rounds());
 		Assert.True(GameObject.Find("ScoresPanel/Quit").GetComponent<UIButton>().IsHidden());
-		EngineHost.RegisterScene("EndOfGame", EndOfGameScene);
+		EngineHost.RegisterScene("EndOfGame", () => Scenes.ScoresPanel("EndScreen", true));
 		Application.LoadLevel("EndOfGame");
 		Player.Step(2);
 		Assert.Equal("Score: 120", Player.Text("ScoreText"));
