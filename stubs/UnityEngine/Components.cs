@@ -118,7 +118,6 @@ namespace UnityEngine
 
         public void Sleep() { sleeping = true; }
         public bool IsSleeping() { return sleeping; }
-        public void WakeUp() { sleeping = false; }
         public void SetMaxAngularVelocity(float a) { maxAngularVelocity = a; }
         public void AddForce(Vector3 f) { force += f; sleeping = false; }
         public void AddTorque(Vector3 t) { torque += t; sleeping = false; }
@@ -145,7 +144,6 @@ namespace UnityEngine
         float playedAt = float.NegativeInfinity;
 
         public void Play() { playedAt = Time.time; }
-        public void Stop() { playedAt = float.NegativeInfinity; }
         public bool isPlaying { get { return clip != null && Time.time - playedAt <= clip.length; } }
     }
 
@@ -177,7 +175,6 @@ namespace UnityEngine
             }
         }
 
-        public float pixelWidth { get { return Screen.width; } }
         public float pixelHeight { get { return Screen.height; } }
         float aspect { get { return (float)Screen.width / Screen.height; } }
         float tanHalf { get { return (float)Math.Tan(fieldOfView * Mathf.Deg2Rad / 2f); } }

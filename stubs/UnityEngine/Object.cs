@@ -4,7 +4,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -271,8 +270,6 @@ namespace UnityEngine
             }
         }
 
-        public int childCount { get { return children.Count; } }
-
         public Vector3 TransformPoint(Vector3 p)
         {
             Vector3 local = _localPosition + _localRotation * Vector3.Scale(_localScale, p);
@@ -293,8 +290,6 @@ namespace UnityEngine
             Vector3 dir = worldPosition - position;
             if (dir.magnitude > 1e-6f) rotation = Quaternion.LookRotation(dir, Vector3.up);
         }
-
-        public void LookAt(Transform target) { LookAt(target.position); }
 
         public IEnumerator GetEnumerator()
         {

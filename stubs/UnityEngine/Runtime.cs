@@ -19,12 +19,11 @@ namespace UnityEngine
 
     public struct Touch
     {
-        public int fingerId;
         public Vector2 position;
         public TouchPhase phase;
     }
 
-    public enum KeyCode { None, Escape, Menu, Return, Space }
+    public enum KeyCode { None, Escape, Menu }
 
     public static class Input
     {
@@ -45,7 +44,7 @@ namespace UnityEngine
         public static int height = 480;
     }
 
-    public enum RuntimePlatform { OSXEditor, WindowsEditor, IPhonePlayer, Android }
+    public enum RuntimePlatform { IPhonePlayer, Android }
 
     public static class Application
     {
