@@ -11,14 +11,6 @@ public class GATrackerFacade
     /// <summary>Every page view recorded by any instance, in order.</summary>
     public static readonly List<string> PageViews = new List<string>();
 
-    /// <summary>Number of trackers created.</summary>
-    public static int Created { get; private set; }
-
-    public GATrackerFacade()
-    {
-        Created++;
-    }
-
     public void Record(string evt)
     {
         Events.Add(evt);
@@ -33,6 +25,5 @@ public class GATrackerFacade
     {
         Events.Clear();
         PageViews.Clear();
-        Created = 0;
     }
 }

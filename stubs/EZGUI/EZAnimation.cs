@@ -39,12 +39,6 @@ public abstract class EZAnimation
         return subject;
     }
 
-    /// <summary>True once the animation has ended or its subject is gone.</summary>
-    public bool IsFinished
-    {
-        get { return finished; }
-    }
-
     static float Linear(float time, float start, float delta, float duration)
     {
         if (duration <= 0f)

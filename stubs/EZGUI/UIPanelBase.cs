@@ -28,12 +28,6 @@ public class UIPanelBase : MonoBehaviour
         get { return showing; }
     }
 
-    /// <summary>True while a started transition has not completed.</summary>
-    public bool IsTransitioning
-    {
-        get { return running != null; }
-    }
-
     /// <summary>The i-th transition, or null when out of range.</summary>
     public EZTransition GetTransition(int i)
     {
