@@ -83,13 +83,19 @@ public static class Player
 	/// <summary>Presses on the ball, drags up a third of the screen and lets go.</summary>
 	public static void Flick()
 	{
-		GameObject ball = GameObject.Find("Ball");
-		Vector3 start = Camera.main.WorldToScreenPoint(ball.transform.position);
+		Flick(Screen.height / 3f);
+	}
+
+	/// <summary>Presses on the ball, drags up by up pixels and lets go.</summary>
+	public static void Flick(float up)
+	{
+		Vector3 start = Camera.main.WorldToScreenPoint(GameObject.Find("Ball").transform.position);
+		Vector3 end = start + new Vector3(0f, up, 0f);
 		EngineHost.SetMouse(start, true);
 		Step();
-		EngineHost.SetMouse(start + new Vector3(0f, Screen.height / 3f, 0f), true);
+		EngineHost.SetMouse(end, true);
 		Step();
-		EngineHost.SetMouse(Input.mousePosition, false);
+		EngineHost.SetMouse(end, false);
 		Step();
 	}
 

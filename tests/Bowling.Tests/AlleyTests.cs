@@ -22,18 +22,6 @@ public class AlleyTests : GameTest
 		Assert.True((want - got).magnitude < 0.01f, "want " + want + ", got " + got);
 	}
 
-	/// <summary>Presses on the ball, drags up by up pixels and lets go.</summary>
-	static void Flick(float up)
-	{
-		Vector3 start = Camera.main.WorldToScreenPoint(Ball.transform.position), end = start + new Vector3(0f, up, 0f);
-		EngineHost.SetMouse(start, true);
-		Player.Step();
-		EngineHost.SetMouse(end, true);
-		Player.Step();
-		EngineHost.SetMouse(end, false);
-		Player.Step();
-	}
-
 	static List<string> Pops(params int[] rolls)
 	{
 		var pops = new List<string>();
@@ -111,7 +99,7 @@ public class AlleyTests : GameTest
 	{
 		Alley();
 		List<string> heard = Record(GameEvents.Ball_Rolled, GameEvents.Roll_Complete);
-		Flick(120f);
+		Player.Flick(120f);
 		Near(new Vector3(0f, 0f, 6500f), Ball.rigidbody.force);
 		Assert.Equal(new[] { GameEvents.Ball_Rolled }, heard);
 
@@ -123,7 +111,7 @@ public class AlleyTests : GameTest
 		Player.Step(30);
 		Assert.Equal(new[] { GameEvents.Ball_Rolled, GameEvents.Roll_Complete }, heard);
 
-		Flick(280f);
+		Player.Flick(280f);
 		Near(new Vector3(0f, 0f, 6500f + 9000f), Ball.rigidbody.force);
 	}
 
