@@ -2,9 +2,9 @@ using System;
 using UnityEngine;
 
 /// <summary>
-/// Builds the scenes the game loads, as Unity would load them from its scene files: Menu and the
-/// alleys Alley_1 to Alley_3 (one layout). Objects, names, components and the fields a scene sets.
-/// Art and sounds are blank placeholders.
+/// Builds the scenes the game loads, as Unity would load them from its scene files: Menu, the
+/// alleys Alley_1 to Alley_3 (one layout) and EndOfGame, the last game's scores. Objects, names,
+/// components and the fields a scene sets. Art and sounds are blank placeholders.
 /// </summary>
 public static class Scenes
 {
@@ -29,6 +29,7 @@ public static class Scenes
 		OpenFeint.Reset();
 		EngineHost.RegisterScene("Menu", Menu);
 		for (int i = 1; i <= 3; i++) EngineHost.RegisterScene("Alley_" + i, Alley);
+		EngineHost.RegisterScene("EndOfGame", () => ScoresPanel("EndScreen", true));
 	}
 
 	public static GameObject Obj(string name, Transform parent, params Type[] components)

@@ -237,7 +237,7 @@ public class AlleyTests : GameTest
 		Player.TapItem("BallList", 3, "BallPanel", "OnBallClicked");
 		AndroidJavaObject.Call page = AndroidJavaObject.Calls.Single();
 		Assert.Equal("ShowWebPage", page.methodName);
-		Assert.Contains("letsbowldeluxe", (string)page.args[1]);
+		Assert.Equal(UpgradePage(), page.args[1]);
 
 		Player.TapItem("BallList", 1, "BallPanel", "OnBallClicked");
 		Assert.Equal("1_Red", Ball.renderer.material.name);

@@ -30,6 +30,12 @@ public abstract class GameTest : IDisposable
 		return heard;
 	}
 
+	/// <summary>The upgrade page CommunicationHelper opens.</summary>
+	protected static string UpgradePage()
+	{
+		return ((CommunicationHelper)UnityEngine.Object.FindObjectOfType(typeof(CommunicationHelper))).AndroidUpgradePage;
+	}
+
 	public void Dispose()
 	{
 		File.Delete(prefs);

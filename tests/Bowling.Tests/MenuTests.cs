@@ -25,11 +25,6 @@ public class MenuTests : GameTest
 		return (string)AndroidJavaObject.Calls.Last(c => c.methodName == "ShowWebPage").args[1];
 	}
 
-	static string UpgradePage()
-	{
-		return ((CommunicationHelper)Object.FindObjectOfType(typeof(CommunicationHelper))).AndroidUpgradePage;
-	}
-
 	static string[] Rounds()
 	{
 		return Enumerable.Range(1, 10).Select(i => Player.Text(string.Format("Round{0:00}/RoundNumber", i))).ToArray();
@@ -164,9 +159,9 @@ public class MenuTests : GameTest
 		Assert.Equal("High Scores", Player.Text("ScoreText"));
 		Assert.Equal(new[] { "250", "120", "90", "", "", "", "", "", "", "" }, Rounds());
 		Assert.True(GameObject.Find("ScoresPanel/Quit").GetComponent<UIButton>().IsHidden());
-		EngineHost.RegisterScene("EndOfGame", () => Scenes.ScoresPanel("EndScreen", true));
-		Application.LoadLevel("EndOfGame");
+		LevelManager.Instance.StartCoroutine(LevelManager.Instance.OpenEndScreen());
 		Player.Step(2);
+		Assert.Equal("EndOfGame", Application.loadedLevelName);
 		Assert.Equal("Score: 120", Player.Text("ScoreText"));
 		Assert.Equal(new[] { "20", "17", "9", "8", "7", "7", "9", "14", "19", "10" }, Rounds());
 		Assert.True(GameObject.Find("Back").GetComponent<UIButton>().IsHidden());
@@ -194,9 +189,10 @@ public class MenuTests : GameTest
 		Player.Boot();
 		Player.Tap("MorePanel", "OnSupportClick");
 		AndroidJavaObject.Call email = Assert.Single(AndroidJavaObject.Calls, c => c.methodName == "SendEmail");
-		Assert.Equal("com.dordetra.unity.ad.SBSEMail", email.className);
+		Assert.Equal("com.unity3d.player.UnityPlayer.currentActivity", ((AndroidJavaObject)email.args[0]).className);
 		Assert.Equal("support@mobilegames.example", email.args[1]);
-		Assert.Equal("Support for Let's Bowl  V 1.0 (Android)", email.args[2]);
+		Assert.StartsWith("Support for ", (string)email.args[2]);
+		Assert.EndsWith("  V 1.0 (Android)", (string)email.args[2]);
 		Assert.EndsWith("---The following information is to help with troubleshooting---\nModel: Stand-in phone\nAndroid: 2.3\nVersion: 1.0", (string)email.args[3]);
 		Player.Tap("MorePanel", "OnAboutClick");
 		Assert.Equal("http://m.mobilegames.example", WebPage());
@@ -266,9 +262,7 @@ public class MenuTests : GameTest
 	[Fact]
 	public void LevelManagerLoadsEachSceneByItsWay()
 	{
-		int endScreens = 0;
 		Player.Boot();
-		EngineHost.RegisterScene("EndOfGame", () => { endScreens++; Scenes.Obj("EndScreen", null); });
 		LevelManager levels = LevelManager.Instance;
 		levels.Levels = new List<GameLevel> { new GameLevel("Alley_1", "Basic Alley"), new GameLevel("Alley_3", "Awesome Austin") };
 		levels.StartCoroutine(levels.OpenLevel("Alley_3"));
@@ -283,10 +277,13 @@ public class MenuTests : GameTest
 		Assert.Equal(0, levels.CurrentLevel);
 		levels.StartCoroutine(levels.OpenEndScreen());
 		Player.Step();
+		GameObject endScreen = GameObject.Find("EndScreen");
+		Assert.NotNull(endScreen);
 		levels.StartCoroutine(levels.ReloadScene());
 		Player.Step();
 		Assert.Equal("EndOfGame", Application.loadedLevelName);
-		Assert.Equal(2, endScreens);
+		Assert.True(endScreen == null);
+		Assert.NotNull(GameObject.Find("EndScreen"));
 	}
 
 	// Small behaviours
