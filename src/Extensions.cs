@@ -53,14 +53,14 @@ public static class Extensions
     }
 
     /// <summary>
-    /// Splits on a comma whatever delimiter is passed, and converts each piece to T; null or empty
-    /// input gives null, and a piece that cannot be converted throws.
+    /// Splits on the delimiter and converts each piece to T; null or empty input gives null, and a
+    /// piece that cannot be converted throws.
     /// </summary>
     public static T[] ToString<T>(string delimString, string delimiter)
     {
         if (!String.IsNullOrEmpty(delimString))
         {
-            var splitOn = delimString.Split(',');
+            var splitOn = delimString.Split(new string[] { delimiter }, StringSplitOptions.None);
             var array = new T[splitOn.Length];
 
             for (int i = 0; i < splitOn.Length; i++)

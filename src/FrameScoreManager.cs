@@ -133,7 +133,7 @@ public class FrameScoreManager : MonoBehaviour {
 		//Ball 3
 		if(frmScore.LastBallPlayed == 3){
 			if(frmScore.IsStrike == true){
-				if(frmScore.StrikeScore2 == 10){
+				if(frmScore.StrikeScore1 == 10 && frmScore.StrikeScore2 == 10){
 					SetStrike(_scoreBall3);
 				} else if ((frmScore.StrikeScore1 + frmScore.StrikeScore2) == 10 && frmScore.StrikeScore1 != 10) {
 					SetSpare(_scoreBall3);

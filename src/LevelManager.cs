@@ -50,9 +50,8 @@ public class LevelManager : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-		// Start replaces Levels with a new empty list, dropping any entries assigned before it
-		// runs.
-		Levels = new List<GameLevel>();
+		// Start gives an empty list only where none was assigned before it runs.
+		if (Levels == null) Levels = new List<GameLevel>();
 
     }
     

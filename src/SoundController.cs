@@ -136,13 +136,9 @@ public class SoundController : MonoBehaviour
         SoundManager.PlayAudioClip(cheer);
     }
 
-    /// <summary>
-    /// The guard checks spareCheers, not a turkey clip, so an empty spareCheers array also silences
-    /// the turkey sound.
-    /// </summary>
     private void PlayTurkeySound()
     {
-        if (!playCheers || spareCheers.Length == 0 || playedSoundForThisFrame)
+        if (!playCheers || turkeySound == null || playedSoundForThisFrame)
         {
             return;
         }

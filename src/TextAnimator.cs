@@ -270,7 +270,7 @@ public class TextAnimator {
         
         AnimateScale.Do(
                 _text,
-                EZAnimation.ANIM_MODE.By,
+                EZAnimation.ANIM_MODE.To,
                 scale,
                 target,
                 EZAnimation.linear,

@@ -13,7 +13,7 @@ public class AnimatePosition : EZTweenAnimation
     }
 }
 
-/// <summary>Scales transform.localScale from an explicit start to an explicit end; the mode does not change that.</summary>
+/// <summary>Scales transform.localScale from an explicit start: To ends at dest, By ends at the start scaled by dest.</summary>
 public class AnimateScale : EZTweenAnimation
 {
     public static AnimateScale Do(GameObject sub, EZAnimation.ANIM_MODE mode, Vector3 start, Vector3 dest, EZAnimation.Interpolator interp,
@@ -21,7 +21,7 @@ public class AnimateScale : EZTweenAnimation
     {
         AnimateScale anim = new AnimateScale();
         anim.from = start;
-        anim.to = dest;
+        anim.to = mode == EZAnimation.ANIM_MODE.To ? dest : Vector3.Scale(start, dest);
         anim.Run(sub, Property.Scale, interp, duration, delay, startDel, endDel);
         return anim;
     }

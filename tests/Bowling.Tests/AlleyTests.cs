@@ -161,6 +161,13 @@ public class AlleyTests : GameTest
 		// The ball and the gutter both report a gutter contact, and each report pops.
 		Player.Roll(0, true);
 		Assert.Equal(new[] { "Gutterball", "Gutterball" }, Player.Pops);
+
+		// A Scale entrance grows the clone to full size.
+		TextAnimator scaled = new TextAnimator(GameObject.Find("PopText"));
+		scaled.Set("Grow", TextAnimator.PopTransition.Scale, TextAnimator.PopAnimation.PunchPosition, TextAnimator.PopTransition.Position);
+		scaled.Play();
+		Player.Step(6);
+		Assert.Equal(Vector3.one, EngineHost.SceneObjects.Last(go => go.name == "PopText(Clone)").transform.localScale);
 	}
 
 	[Fact]

@@ -264,8 +264,11 @@ public class MenuTests : GameTest
 	{
 		Player.Boot();
 		LevelManager levels = LevelManager.Instance;
-		levels.Levels = new List<GameLevel> { new GameLevel("Alley_1", "Basic Alley"), new GameLevel("Alley_3", "Awesome Austin") };
-		levels.StartCoroutine(levels.OpenLevel("Alley_3"));
+		// Levels assigned before Start, as in the editor, are kept.
+		LevelManager assigned = new GameObject("AssignedLevels").AddComponent<LevelManager>();
+		assigned.Levels = new List<GameLevel> { new GameLevel("Alley_1", "Basic Alley"), new GameLevel("Alley_3", "Awesome Austin") };
+		Player.Step();
+		assigned.StartCoroutine(assigned.OpenLevel("Alley_3"));
 		Player.Step();
 		Assert.Equal("Alley_3", Application.loadedLevelName);
 		Messenger.Broadcast(GameEvents.Game_QuitCurrent);

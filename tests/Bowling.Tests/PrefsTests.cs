@@ -28,6 +28,7 @@ public class PrefsTests : GameTest
 		Player.Boot();
 		Assert.Equal(new[] { true, true, false }, PrefsManager.GetAlleyLockList());
 		Assert.Equal("Alley2Item(Clone)", GameObject.Find("AlleyList").GetComponent<UIScrollList>().GetItem(1).name);
+		Assert.Equal(new[] { 1, 2, 3 }, Extensions.ToString<int>("1;2;3", ";"));
 	}
 
 	[Fact]
