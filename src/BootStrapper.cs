@@ -11,7 +11,7 @@ public class BootStrapper : MonoBehaviour {
 		// Find by name keeps one copy across scene loads. Clones are renamed because Instantiate
 		// appends "(Clone)", which later Find calls would miss.
 		if (GameObject.Find(persistThis.name) == null) {
-            GameObject temp = (GameObject)Instantiate(persistThis) as GameObject;
+            GameObject temp = Instantiate(persistThis) as GameObject;
             temp.name = persistThis.name;
             // Autorotation is switched off only when the persistent object is first created.
             iPhoneKeyboard.autorotateToPortrait = false;

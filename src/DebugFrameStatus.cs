@@ -10,7 +10,7 @@ public class DebugFrameStatus : MonoBehaviour {
 	{
 		// The instance is read in Start, after Awake, so the frame text depends on ScoreManager
 		// having set it by then.
-		scoreMgr = ScoreManager.Instance;;
+		scoreMgr = ScoreManager.Instance;
 	}
 	
 	void Awake()
@@ -35,11 +35,11 @@ public class DebugFrameStatus : MonoBehaviour {
 	/// </summary>
 	void UpdateFrame()
 	{
-		(guiText as GUIText).text = string.Format("Frame:{0}",scoreMgr.frame);
+		guiText.text = string.Format("Frame:{0}",scoreMgr.frame);
 	}
 	
 	void EndGame()
 	{
-		(guiText as GUIText).text = "Game";
+		guiText.text = "Game";
 	}
 }

@@ -12,7 +12,7 @@ public class DebugGameScoreLine2 : MonoBehaviour {
 
 	void Awake()
 	{
-		scoreMgr = ScoreManager.Instance;;
+		scoreMgr = ScoreManager.Instance;
 		if (scoreMgr == null)
 		{
 			Debug.LogError("ScoreManager:Not Found");
@@ -58,6 +58,6 @@ public class DebugGameScoreLine2 : MonoBehaviour {
 				}
 			}
 		}
-		(guiText as GUIText).text = string.Format(":{0}:{1}:{2}:{3}:{4}:{5}:{6}:{7}:{8}:{9}",assetUp[0],assetUp[1],assetUp[2],assetUp[3],assetUp[4],assetUp[5],assetUp[6],assetUp[7],assetUp[8],assetUp[9]);
+		guiText.text = string.Format(":{0}:{1}:{2}:{3}:{4}:{5}:{6}:{7}:{8}:{9}",assetUp[0],assetUp[1],assetUp[2],assetUp[3],assetUp[4],assetUp[5],assetUp[6],assetUp[7],assetUp[8],assetUp[9]);
 	}
 }

@@ -34,7 +34,7 @@ public class ListController : MonoBehaviour {
 	void AddBalls(GameObject alleyListItem, string ballText, int ballData) {	
 
 		// Data is set right after creation, before the item's own startup runs.
-		UIListItem newBall = (UIListItem)(list.CreateItem(alleyListItem, ballText));
+		UIListItem newBall = list.CreateItem(alleyListItem, ballText);
 		
 		newBall.Data = ballData;
 	}	
