@@ -54,8 +54,7 @@ public class BallListController : MonoBehaviour {
 
         Messenger<int>.Broadcast(GameEvents.Ball_ChangeSkin, _selectedBall);
 
-        float scaleFactor = 1.3f;
-        Common.ScaleXY(list.SelectedItem.gameObject, scaleFactor);
+        Common.ScaleXY(list.SelectedItem.gameObject, Common.Const.SelectedBallScaleFactor);
     }
 
     void OnBallClicked()
@@ -74,7 +73,7 @@ public class BallListController : MonoBehaviour {
         {
             // Balls at positions 0 to 2, or any ball in Deluxe, can be unlocked by points and show
             // their threshold; other locked balls in Lite open the upgrade page.
-            if (BuildSettings.Version == ProductVersion.Deluxe || list.SelectedItem.Index <= 2)
+            if (BuildSettings.Version == ProductVersion.Deluxe || list.SelectedItem.Index <= Common.Const.UnlockableLiteBallIndex)
             {
                 string threshold = "more";
 
@@ -101,7 +100,7 @@ public class BallListController : MonoBehaviour {
             // The previous ball returns to normal size before the new one is scaled up to 1.3.
             Common.SetXYScale(list.GetItem(_selectedBall).gameObject, 1.0f);
 
-            Common.ScaleXY(list.SelectedItem.gameObject, 1.3f);
+            Common.ScaleXY(list.SelectedItem.gameObject, Common.Const.SelectedBallScaleFactor);
 
             _selectedBall = ballData.Index;
 
@@ -161,7 +160,7 @@ public class BallListController : MonoBehaviour {
         }
         else
         {
-            if (BuildSettings.Version == ProductVersion.Deluxe || ballData.Index <= 2)
+            if (BuildSettings.Version == ProductVersion.Deluxe || ballData.Index <= Common.Const.UnlockableLiteBallIndex)
             {
                 curBallListItem = list.CreateItem(this.ballListItemLocked);
             }

@@ -51,8 +51,8 @@ public class HUDController : MonoBehaviour
 		if( Application.platform == RuntimePlatform.Android )
 		{
 			AnimParams p = ballPanel.GetTransition(0).animParams[0];
-			// Subtracting -2 raises y by 2, so a y of 3 becomes 5.
-			p.vec = new Vector3( p.vec.x, p.vec.y - -2f, p.vec.z );
+			// Subtracting the ad offset of -2 raises y by 2, so a y of 3 becomes 5.
+			p.vec = new Vector3( p.vec.x, p.vec.y - Common.Const.AdDislayYOffset, p.vec.z );
 			ballPanel.GetTransition(0).animParams[0] = p;	
 		}
 	}
@@ -133,16 +133,16 @@ public class HUDController : MonoBehaviour
 		if( unlockedBall >= 0 ) 
 		{
 			ShowBallUnlockedDialog( unlockedBall );
-			Debug.LogWarning( "Waiting for " + 2.8f + " seconds" );
-			yield return new WaitForSeconds( 2.8f );
+			Debug.LogWarning( "Waiting for " + Common.Const.UnlockDialogDelay + " seconds" );
+			yield return new WaitForSeconds( Common.Const.UnlockDialogDelay );
 			OnUnlockDialogOK();
 		}
 		
 		if( unlockedAlley >= 0 )
 		{
 			ShowAlleyUnlockedDialog( unlockedAlley );
-			Debug.LogWarning( "Waiting for " + 2.8f + " seconds" );
-			yield return new WaitForSeconds( 2.8f );
+			Debug.LogWarning( "Waiting for " + Common.Const.UnlockDialogDelay + " seconds" );
+			yield return new WaitForSeconds( Common.Const.UnlockDialogDelay );
 			OnUnlockDialogOK();
 		}
 

@@ -14,7 +14,7 @@ public class LevelManager : MonoBehaviour {
 	
     public string TitleScreenName = "Menu";
 	public string EndGameScreenName = "EndOfGame";
-	public string MainAlley = "Alley_1";
+	public string MainAlley = Common.StringTable.Scene_Alley_Main;
 	
 	private static LevelManager _instance;
     public static LevelManager Instance{

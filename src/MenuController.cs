@@ -54,9 +54,9 @@ public class MenuController : MonoBehaviour {
       if (_uiPanelManager == null)
          Debug.LogError("MenuController::Unable to find UIPanelManager");
       
-        mainPanel = Common.FindComponent<UIPanelBase>("MainPanel");
-        helpPanel = Common.FindComponent<UIPanelBase>("HelpScreen");
-        scoresPanel = Common.FindComponent<UIPanelBase>("ScoresPanel");
+        mainPanel = Common.FindComponent<UIPanelBase>(Common.StringTable.Panel_Main);
+        helpPanel = Common.FindComponent<UIPanelBase>(Common.StringTable.Panel_Help);
+        scoresPanel = Common.FindComponent<UIPanelBase>(Common.StringTable.Panel_Scores);
         
         if (helpPanel == null || scoresPanel == null)
         {
@@ -109,7 +109,7 @@ public class MenuController : MonoBehaviour {
              (Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Menu)))
          {
               Debug.Log("Back to MAIN");
-              _uiPanelManager.BringIn("MainPanel");
+              _uiPanelManager.BringIn(Common.StringTable.Panel_Main);
               return;
          } 
     }

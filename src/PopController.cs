@@ -36,22 +36,22 @@ public class PopController : MonoBehaviour {
     void ShowBallGutter() {
       Log.Message("Roll Complete - showing Gutterball Pop.");
       // The gutter message is drawn 5 units lower than the others.
-      ShowPop("Gutterball", -5.0f);
+      ShowPop(Common.StringTable.GutterballText, -5.0f);
     }
     
     void ShowTurkeyPop() {
       Log.Message("Roll Complete - showing Turkey Pop.");
-      ShowPop("TURKEY!");
+      ShowPop(Common.StringTable.TurkeyText);
     }
     
     void ShowStrikePop() {
        Log.Message("Roll Complete - showing Strike Pop.");
-       ShowPop("STRIKE!");
+       ShowPop(Common.StringTable.StrikeText);
     }
     
     void ShowSparePop() {
       Log.Message("Roll Complete - showing Spare Pop.");
-      ShowPop("Spare!");
+      ShowPop(Common.StringTable.SpareText);
     }
     
     /// <summary>

@@ -127,6 +127,6 @@ public class ScoreScreenManager : MonoBehaviour {
         // Broadcast before the load so listeners react while the game scene is still loaded.
         Messenger.Broadcast(GameEvents.Game_QuitCurrent);
         // Go back to the main menu
-        Application.LoadLevel("Menu");
+        Application.LoadLevel(Common.StringTable.Scene_Menu);
     }
 }

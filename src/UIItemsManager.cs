@@ -14,7 +14,7 @@ public class UIItemsManager : MonoBehaviour {
         // Nudge the top of the screen if we are in the Lite app, as the Strike! text does not fall into the safe range
         float yPos = transform.localPosition.y;
         if (BuildSettings.Version == ProductVersion.Lite) {
-            yPos = -2f;
+            yPos = Common.Const.AdDislayYOffset;
         }
         transform.localPosition = new Vector3(0f, yPos, transform.localPosition.z);
     }
