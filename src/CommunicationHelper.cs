@@ -45,16 +45,11 @@ public class CommunicationHelper : MonoBehaviour
     }
 
     /// <summary>
-    /// The value read from CompanyPage is replaced at once, so the Android upgrade page is always
-    /// the one opened.
+    /// The Android upgrade page is always the one opened.
     /// </summary>
     private void ShowUpgradePage()
     {
-        string url = this.CompanyPage;
-
-        url = this.AndroidUpgradePage;
-
-        VisitWeb(url);
+        VisitWeb(this.AndroidUpgradePage);
     }
 
     private void SendContactEmail()
@@ -163,7 +158,7 @@ public class CommunicationHelper : MonoBehaviour
                 break;
 
             default:
-                product = String.Format("Let's Bowl");
+                product = "Let's Bowl";
                 break;
         }
 

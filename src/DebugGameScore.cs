@@ -32,13 +32,13 @@ public class DebugGameScore : MonoBehaviour {
 	void UpdateScore()
 	{
 		// Assumes frameScores has at least ten entries; an empty slot shows as an underscore.
-		string[] assetUp = new string[10];
+		string[] frameText = new string[10];
 		int TotalScore = 0;
 		for (int i = 0; i < 10; ++i) 
 		{
 			if (scoreMgr.frameScores[i] == null)
 			{
-				assetUp[i] = "_";
+				frameText[i] = "_";
 			}
 			else
 			{
@@ -47,25 +47,25 @@ public class DebugGameScore : MonoBehaviour {
 				TotalScore += fScore.Score;
 				if (fScore.LastBallPlayed == 0)
 				{
-					assetUp[i] = "_";
+					frameText[i] = "_";
 				}
 				else if (fScore.IsStrike)
 				{
 				// The extra arguments are not used by the format string, so strikes show only X
 				// and spares only a slash.
-				assetUp[i] = string.Format("X_", fScore.StrikeScore1, fScore.StrikeScore2);
+				frameText[i] = string.Format("X_", fScore.StrikeScore1, fScore.StrikeScore2);
 				}
 				else if (fScore.IsSpare)
 				{
-				assetUp[i] = string.Format("/_", fScore.SpareScore);	
+				frameText[i] = string.Format("/_", fScore.SpareScore);	
 				}
 				else
 				{
 				// Open frames show their own score followed by an underscore.
-				assetUp[i] = string.Format("{0}_", fScore.Score);
+				frameText[i] = string.Format("{0}_", fScore.Score);
 				}
 			}
 		}
-		guiText.text = string.Format(":{0}:{1}:{2}:{3}:{4}:{5}:{6}:{7}:{8}:{9}:{10}",assetUp[0],assetUp[1],assetUp[2],assetUp[3],assetUp[4],assetUp[5],assetUp[6],assetUp[7],assetUp[8],assetUp[9],TotalScore);
+		guiText.text = string.Format(":{0}:{1}:{2}:{3}:{4}:{5}:{6}:{7}:{8}:{9}:{10}",frameText[0],frameText[1],frameText[2],frameText[3],frameText[4],frameText[5],frameText[6],frameText[7],frameText[8],frameText[9],TotalScore);
 	}
 }

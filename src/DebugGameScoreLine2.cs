@@ -33,31 +33,31 @@ public class DebugGameScoreLine2 : MonoBehaviour {
 	{
 		// Shows only the bonus part of each frame: both strike bonus balls summed, or the spare
 		// bonus.
-		string[] assetUp = new string[10];
+		string[] frameText = new string[10];
 		for (int i = 0; i < 10; ++i) 
 		{
 			if (scoreMgr.frameScores[i] == null)
 			{
-				assetUp[i] = "_";
+				frameText[i] = "_";
 			}
 			else
 			{
 				FrameScore FScore = scoreMgr.frameScores[i];
 				if (FScore.IsStrike)
 				{
-					assetUp[i] = string.Format("{0}", FScore.StrikeScore1+FScore.StrikeScore2);
+					frameText[i] = string.Format("{0}", FScore.StrikeScore1+FScore.StrikeScore2);
 				}
 				else if (FScore.IsSpare)
 				{
-					assetUp[i] = string.Format("{0}", FScore.SpareScore);
+					frameText[i] = string.Format("{0}", FScore.SpareScore);
 				}
 				else
 				{
 					// Open frames have no bonus and show an underscore.
-					assetUp[i] = "_";
+					frameText[i] = "_";
 				}
 			}
 		}
-		guiText.text = string.Format(":{0}:{1}:{2}:{3}:{4}:{5}:{6}:{7}:{8}:{9}",assetUp[0],assetUp[1],assetUp[2],assetUp[3],assetUp[4],assetUp[5],assetUp[6],assetUp[7],assetUp[8],assetUp[9]);
+		guiText.text = string.Format(":{0}:{1}:{2}:{3}:{4}:{5}:{6}:{7}:{8}:{9}",frameText[0],frameText[1],frameText[2],frameText[3],frameText[4],frameText[5],frameText[6],frameText[7],frameText[8],frameText[9]);
 	}
 }

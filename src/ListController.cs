@@ -31,10 +31,10 @@ public class ListController : MonoBehaviour {
 	
 	//We were running into issues if the creation datas weren't setup before we called Awake/OnEnable/Start on the items, so we'll add all our items
 	//and set the Data in the same step
-	void AddBalls(GameObject alleyListItem, string ballText, int ballData) {	
+	void AddBalls(GameObject ballListItem, string ballText, int ballData) {	
 
 		// Data is set right after creation, before the item's own startup runs.
-		UIListItem newBall = list.CreateItem(alleyListItem, ballText);
+		UIListItem newBall = list.CreateItem(ballListItem, ballText);
 		
 		newBall.Data = ballData;
 	}	

@@ -21,19 +21,12 @@ public class MenuController : MonoBehaviour {
         GameObject lanesButton = GameObject.Find("NewLanesButton");
         GameObject ofButton = GameObject.Find("OpenFeintButton");
         
-        bool isLite = false; 
-        
         // A Deluxe build shows DeluxeLogo and hides NewLanesButton; every other build does the
         // reverse. OpenFeintButton is always shown.
         bool isDeluxe = (BuildSettings.Version == ProductVersion.Deluxe);
         
-        if (isDeluxe)
-        {
-            isLite = true;
-        }
-        
-        ShowControl(deluxeLogo, isLite);
-        ShowControl(lanesButton, !isLite);
+        ShowControl(deluxeLogo, isDeluxe);
+        ShowControl(lanesButton, !isDeluxe);
         ShowControl(ofButton,true);
     }
     

@@ -77,21 +77,17 @@ public class PopController : MonoBehaviour {
        
        // In, animation and out are picked independently, so in and out may match. The random ints
        // are cast to the enums; Set falls back to Scale and PunchScale for any value outside them.
-       int inTrans = Common.RandomItem(typeof(TextAnimator.PopTransition));
-       int outTrans = Common.RandomItem(typeof(TextAnimator.PopTransition));
-       int anim = Common.RandomItem(typeof(TextAnimator.PopAnimation));
-       
-       TextAnimator.PopTransition inPopTrans = (TextAnimator.PopTransition)inTrans;
-       TextAnimator.PopTransition outPopTrans = (TextAnimator.PopTransition)outTrans;
-       TextAnimator.PopAnimation anim1 = (TextAnimator.PopAnimation)anim;
+       TextAnimator.PopTransition inPopTrans = (TextAnimator.PopTransition)Common.RandomItem(typeof(TextAnimator.PopTransition));
+       TextAnimator.PopTransition outPopTrans = (TextAnimator.PopTransition)Common.RandomItem(typeof(TextAnimator.PopTransition));
+       TextAnimator.PopAnimation popAnim = (TextAnimator.PopAnimation)Common.RandomItem(typeof(TextAnimator.PopAnimation));
        
        Log.Format("inTran:{0}({3}), anim:{1}({4}), outTran:{2}({5})", 
-                    inPopTrans, anim1, outPopTrans,
-                    (int)inPopTrans, (int)anim1, (int)outPopTrans);
+                    inPopTrans, popAnim, outPopTrans,
+                    (int)inPopTrans, (int)popAnim, (int)outPopTrans);
        
        ta.Set(text,
                     inPopTrans,
-                    anim1,
+                    popAnim,
                     outPopTrans);
                  
        ta.Play();
