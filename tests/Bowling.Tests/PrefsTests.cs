@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 8: what PrefsManager keeps between runs, LockManager's unlocks and OpenFeintHelper's
+/// What PrefsManager keeps between runs, LockManager's unlocks and OpenFeintHelper's
 /// achievements, through the game's own callers.
 /// </summary>
 public class PrefsTests : GameTest
