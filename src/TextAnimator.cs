@@ -308,11 +308,11 @@ public class TextAnimator {
     
     // Completion event to kill the current game object when completed.
     void KillAfterFading(EZAnimation target) {
-        object anim = target.GetSubject();
-        if (anim is GameObject) {
-            MonoBehaviour.Destroy((GameObject)anim);
-        } else if (anim is MonoBehaviour) {
-            MonoBehaviour.Destroy(((MonoBehaviour)anim).gameObject);
+        object subject = target.GetSubject();
+        if (subject is GameObject) {
+            MonoBehaviour.Destroy((GameObject)subject);
+        } else if (subject is MonoBehaviour) {
+            MonoBehaviour.Destroy(((MonoBehaviour)subject).gameObject);
         } else {
            Debug.LogError("NO GO or MonoBehavior found, unable to destroy.");
         }
